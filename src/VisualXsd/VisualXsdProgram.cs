@@ -166,8 +166,9 @@ namespace VisualXsd
                 ser.Serialize(writer, lic);
                 writer.Close();
                 // The file's creation time is set to the key's issue time so the later start-up
-                // check can compare the two.
+                // check can compare the two; Mono reads the creation time from the write time.
                 System.IO.File.SetCreationTime(XmlLicensePath, prodKey.KeyIssuedDateTime);
+                System.IO.File.SetLastWriteTime(XmlLicensePath, prodKey.KeyIssuedDateTime);
                 long bTk;
 
                 // The tick value is only written when no value exists yet, so creating the file
