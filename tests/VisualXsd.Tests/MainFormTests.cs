@@ -8,8 +8,6 @@ namespace VisualXsd.Tests
 {
 	public class MainFormTests : UiTest
 	{
-		const string Xsd = "/usr/lib/mono/4.5/xsd.exe";
-
 		static string[] EnabledOptions(Form form)
 		{
 			return form.Controls.Find("panel1", true).Concat(new[] { form }).SelectMany(c => c.Controls.Cast<Control>())

@@ -12,7 +12,7 @@ namespace VisualXsd.Tests
 		{
 			string workDir = NewFolder();
 			string pathBox = null, currentDir = null;
-			var args = new[] { "-p:/usr/lib/mono/4.5/xsd.exe", "-w:" + workDir, "bogus" };
+			var args = new[] { "-p:" + Xsd, "-w:" + workDir, "bogus" };
 
 			List<Form> seen = Answering(() => Call("Main", new object[] { args }), f => {
 				if(f is MainForm) {
@@ -28,14 +28,14 @@ namespace VisualXsd.Tests
 			Assert.IsType<DlgEvaluation>(seen[0]);
 			Assert.Equal("Invalid programargument: bogus", MessageOf(seen[1]));
 			Assert.IsType<MainForm>(seen[2]);
-			Assert.Equal("/usr/lib/mono/4.5/xsd.exe", pathBox);
+			Assert.Equal(Xsd, pathBox);
 			Assert.Equal(workDir, currentDir);
 		}
 
 		[Fact]
 		public void HelpAboutOpensAndClosesTheAboutBox()
 		{
-			using(MainForm form = OpenMainForm("/usr/lib/mono/4.5/xsd.exe")) {
+			using(MainForm form = OpenMainForm(Xsd)) {
 				List<Form> seen = Answering(() => MenuItem(form, "aboutToolStripMenuItem1").PerformClick(),
 					f => f.DialogResult = DialogResult.OK);
 
@@ -48,7 +48,7 @@ namespace VisualXsd.Tests
 		[Fact]
 		public void FileExitClosesTheWindow()
 		{
-			MainForm form = OpenMainForm("/usr/lib/mono/4.5/xsd.exe");
+			MainForm form = OpenMainForm(Xsd);
 
 			MenuItem(form, "exitToolStripMenuItem1").PerformClick();
 			Application.DoEvents();

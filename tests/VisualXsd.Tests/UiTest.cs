@@ -19,6 +19,8 @@ namespace VisualXsd.Tests
 	/// </summary>
 	public abstract class UiTest : IDisposable
 	{
+		/// <summary>Mono's own xsd.exe, the real tool the window runs here.</summary>
+		protected const string Xsd = "/usr/lib/mono/4.5/xsd.exe";
 		static readonly Type Program = typeof(MainForm).Assembly.GetType("VisualXsd.VisualXsdProgram");
 		readonly string startDir = Environment.CurrentDirectory;
 
