@@ -238,8 +238,8 @@ namespace VisualXsd {
 			// 
 			this.clbLanguage.FormattingEnabled = true;
 			this.clbLanguage.Items.AddRange(new object[] {
-            "CS ",
-            "VB ",
+            "CS",
+            "VB",
             "JS",
             "VJS",
             "CPP"});
@@ -1100,8 +1100,6 @@ namespace VisualXsd {
 					return null;
 				}
 				Parameters.Append(" \"/l:");
-				// The language list entries "CS " and "VB " carry a trailing space, and it is
-				// passed on inside the quotes.
 				Parameters.Append(EscapeArgument(this.clbLanguage.Text));
 				Parameters.Append('"');
 			}

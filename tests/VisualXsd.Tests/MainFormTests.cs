@@ -69,12 +69,16 @@ namespace VisualXsd.Tests
 				Find<TextBox>(form, "tbNamespaceName").Text = "Orders";
 				Find<CheckBox>(form, "cbOptionOutput").Checked = true;
 				Find<TextBox>(form, "tbOutputDirName").Text = output;
+				Find<CheckBox>(form, "cbOptionLanguage").Checked = true;
+				// Picks the VB entry from the list, as a user does
+				var language = Find<ComboBox>(form, "clbLanguage");
+				language.SelectedIndex = language.FindString("VB");
 				Find<Button>(form, "btExec").PerformClick();
 
-				Assert.Equal(Xsd + " \"" + schema + "\" /c \"/n:Orders\" \"/o:" + output + "\"", Find<TextBox>(form, "tbXsdCmd").Text);
-				Assert.Contains("Written file " + Path.Combine(output, "orders.cs"), Find<TextBox>(form, "tbExecuteResult").Text);
+				Assert.Equal(Xsd + " \"" + schema + "\" /c \"/l:VB\" \"/n:Orders\" \"/o:" + output + "\"", Find<TextBox>(form, "tbXsdCmd").Text);
+				Assert.Contains("Written file " + Path.Combine(output, "orders.vb"), Find<TextBox>(form, "tbExecuteResult").Text);
 				Assert.Equal("tabPageResult", Find<TabControl>(form, "tabOutput").SelectedTab.Name);
-				Assert.Contains("namespace Orders", File.ReadAllText(Path.Combine(output, "orders.cs")));
+				Assert.Contains("Namespace Orders", File.ReadAllText(Path.Combine(output, "orders.vb")));
 			}
 		}
 
