@@ -990,15 +990,26 @@ namespace VisualXsd {
 			myProcess.StartInfo.RedirectStandardOutput = true;
 			myProcess.StartInfo.RedirectStandardError = true;
 			myProcess.StartInfo.CreateNoWindow = true;
-			myProcess.Start();
+			// A tool that does not start shows why on the errors tab.
+			try {
+				myProcess.Start();
+			} catch(Win32Exception ex) {
+				this.tbExecuteResult.Text = "";
+				this.tbExecuteError.ForeColor = System.Drawing.Color.Red;
+				this.tbExecuteError.Text = ex.Message;
+				tabOutput.SelectedIndex = 1;
+				return;
+			}
+			// Both streams are read while the tool runs, so a full pipe cannot stall it.
+			System.Threading.Tasks.Task<string> StdOutRead = myProcess.StandardOutput.ReadToEndAsync();
+			System.Threading.Tasks.Task<string> StdErrRead = myProcess.StandardError.ReadToEndAsync();
 			// Polls every half second until the tool exits. The UI thread is blocked for the whole
 			// run.
 			while(!myProcess.HasExited) {
 				Thread.Sleep(500);
 			}
-			// Both streams are read only after the process has exited.
-			string StdOut = myProcess.StandardOutput.ReadToEnd();
-			string StdErr = myProcess.StandardError.ReadToEnd();
+			string StdOut = StdOutRead.Result;
+			string StdErr = StdErrRead.Result;
 			this.tbExecuteResult.Text = StdOut;
 			// Any text on standard error switches to the errors tab (index 1). Otherwise the
 			// result tab (index 0) is shown and old error text is cleared.
@@ -1176,8 +1187,9 @@ namespace VisualXsd {
 		}
 
 		private void aboutToolStripMenuItem1_Click(object sender, EventArgs e) {
-			DlgAboutBox dlg = new DlgAboutBox();
-			dlg.ShowDialog(this);
+			using(DlgAboutBox dlg = new DlgAboutBox()) {
+				dlg.ShowDialog(this);
+			}
 		}
 
 		private void exitToolStripMenuItem1_Click(object sender, EventArgs e) {

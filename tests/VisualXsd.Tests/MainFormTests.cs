@@ -116,11 +116,29 @@ namespace VisualXsd.Tests
 		[Fact]
 		public void ErrorOutputShowsOnTheErrorsTab()
 		{
-			using(MainForm form = OpenMainForm("/bin/ls")) {
-				Execute(form, "/nonexistent/missing.xml");
+			string folder = NewFolder();
+			string data = Path.Combine(folder, "data.txt");
+			string tool = Path.Combine(folder, "tool.sh");
+			File.WriteAllText(data, string.Concat(Enumerable.Repeat("x\n", 35000)));
+			// Writes more than a pipe holds to each stream; timeout ends it when nothing reads them
+			File.WriteAllText(tool, "timeout 10 cat '" + data + "'; timeout 10 cat '" + data + "' >&2\n");
 
-				Assert.Equal("tabPageError", Find<TabControl>(form, "tabOutput").SelectedTab.Name);
-				Assert.Contains("missing.xml", Find<TextBox>(form, "tbExecuteError").Text);
+			using(MainForm form = OpenMainForm(Path.Combine(folder, "missing"))) {
+				var tab = Find<TabControl>(form, "tabOutput");
+				var error = Find<TextBox>(form, "tbExecuteError");
+				Execute(form, tool);
+				Assert.Equal("tabPageError", tab.SelectedTab.Name);
+				Assert.NotEmpty(error.Text);
+
+				Find<TextBox>(form, "tbPgmPath").Text = "/bin/ls";
+				Execute(form, "/nonexistent/missing.xml");
+				Assert.Equal("tabPageError", tab.SelectedTab.Name);
+				Assert.Contains("missing.xml", error.Text);
+
+				Find<TextBox>(form, "tbPgmPath").Text = "/bin/sh";
+				Execute(form, tool);
+				Assert.Equal(70000, Find<TextBox>(form, "tbExecuteResult").Text.Length);
+				Assert.Equal(70000, error.Text.Length);
 			}
 		}
 	}
