@@ -28,7 +28,7 @@ namespace VisualXsd {
 		private System.Windows.Forms.CheckBox cbOptionTypeName;
 		private System.Windows.Forms.TextBox tbUriName;
 		private System.Windows.Forms.CheckBox cbOptionUri;
-		private System.Windows.Forms.Button cbBrowseOutput;
+		private System.Windows.Forms.Button btBrowseOutput;
 		private System.Windows.Forms.CheckBox cbOptionFields;
 		private System.Windows.Forms.Button btExec;
 		private System.Windows.Forms.TextBox tbExecuteResult;
@@ -107,7 +107,7 @@ namespace VisualXsd {
 			this.cbOptionTypeName = new System.Windows.Forms.CheckBox();
 			this.tbUriName = new System.Windows.Forms.TextBox();
 			this.cbOptionUri = new System.Windows.Forms.CheckBox();
-			this.cbBrowseOutput = new System.Windows.Forms.Button();
+			this.btBrowseOutput = new System.Windows.Forms.Button();
 			this.cbOptionFields = new System.Windows.Forms.CheckBox();
 			this.btExec = new System.Windows.Forms.Button();
 			this.tbExecuteResult = new System.Windows.Forms.TextBox();
@@ -320,15 +320,15 @@ namespace VisualXsd {
 			this.cbOptionUri.UseVisualStyleBackColor = true;
 			this.cbOptionUri.CheckedChanged += new System.EventHandler(this.cbOptionUri_CheckedChanged);
 			// 
-			// cbBrowseOutput
+			// btBrowseOutput
 			// 
-			this.cbBrowseOutput.Location = new System.Drawing.Point(678, 441);
-			this.cbBrowseOutput.Name = "cbBrowseOutput";
-			this.cbBrowseOutput.Size = new System.Drawing.Size(75, 23);
-			this.cbBrowseOutput.TabIndex = 19;
-			this.cbBrowseOutput.Text = "Browse";
-			this.cbBrowseOutput.UseVisualStyleBackColor = true;
-			this.cbBrowseOutput.Click += new System.EventHandler(this.cbBrowseOutput_Click);
+			this.btBrowseOutput.Location = new System.Drawing.Point(678, 441);
+			this.btBrowseOutput.Name = "btBrowseOutput";
+			this.btBrowseOutput.Size = new System.Drawing.Size(75, 23);
+			this.btBrowseOutput.TabIndex = 19;
+			this.btBrowseOutput.Text = "Browse";
+			this.btBrowseOutput.UseVisualStyleBackColor = true;
+			this.btBrowseOutput.Click += new System.EventHandler(this.btBrowseOutput_Click);
 			// 
 			// cbOptionFields
 			// 
@@ -653,7 +653,7 @@ namespace VisualXsd {
 			this.Controls.Add(this.label2);
 			this.Controls.Add(this.btExec);
 			this.Controls.Add(this.cbOptionFields);
-			this.Controls.Add(this.cbBrowseOutput);
+			this.Controls.Add(this.btBrowseOutput);
 			this.Controls.Add(this.tbUriName);
 			this.Controls.Add(this.cbOptionUri);
 			this.Controls.Add(this.tbTypeName);
@@ -716,7 +716,7 @@ namespace VisualXsd {
 			this.tbElementName.Visible = false;
 			this.tbNamespaceName.Visible = false;
 			this.tbOutputDirName.Visible = false;
-			this.cbBrowseOutput.Visible = false;
+			this.btBrowseOutput.Visible = false;
 			this.tbTypeName.Visible = false;
 			this.tbUriName.Visible = false;
 			this.tabOutput.Visible = false;
@@ -788,7 +788,7 @@ namespace VisualXsd {
 
 		private void cbOptionOutput_CheckedChanged( object sender, System.EventArgs e) {
 			this.tbOutputDirName.Visible = this.cbOptionOutput.Checked;
-			this.cbBrowseOutput.Visible = this.cbOptionOutput.Checked;
+			this.btBrowseOutput.Visible = this.cbOptionOutput.Checked;
 		}
 
 		private void cbOptionTypeName_CheckedChanged( object sender, System.EventArgs e) {
@@ -799,7 +799,7 @@ namespace VisualXsd {
 			this.tbUriName.Visible = this.cbOptionUri.Checked;
 		}
 
-		private void cbBrowseOutput_Click( object sender, System.EventArgs e) {
+		private void btBrowseOutput_Click( object sender, System.EventArgs e) {
 			FolderBrowserDialog folderDlg = new FolderBrowserDialog();
 			folderDlg.Description = "Select output folder";
 			folderDlg.SelectedPath = this.WorkingDir;
