@@ -957,13 +957,11 @@ namespace VisualXsd {
 		}
 
 		/// <summary>
-		/// Runs the tool from the process's current directory, not from the WorkingDir field; the
-		/// local variable here hides that field.
+		/// Runs the tool from the process's current directory, not from the WorkingDir field.
 		/// </summary>
 		private void btExec_Click( object sender, System.EventArgs e) {
 			this.tbExecuteResult.Visible = true;
-			string WorkingDir = System.IO.Directory.GetCurrentDirectory();
-			ExecuteCmd(tbPgmPath.Text, WorkingDir, "");
+			ExecuteCmd(tbPgmPath.Text, System.IO.Directory.GetCurrentDirectory(), "");
 		}
 
 		/// <summary>

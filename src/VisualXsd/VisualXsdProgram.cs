@@ -66,9 +66,7 @@ namespace VisualXsd
                         // everything after the colon.
                         if (s[2] == ':')
                         {
-                            Char t = char.ToLower(s[1]);
-
-                            switch (t)
+                            switch (char.ToLower(s[1]))
                             {
                                 case 'p':
                                     // A switch overrides the value read from the settings file,
